@@ -33,9 +33,8 @@ public class IxveVikBase : BaseUnityPlugin
         // Plugin startup logic
         Logger.LogInfo($"Plugin {PluginInfo.PLUGIN_GUID} is loaded!");
         uPath = Path.GetDirectoryName(Info.Location);
-        // The bundle file must sit beside the plugin DLL; the path joins with a backslash, so the
-        // separator is Windows-style.
-        bundle = AssetBundle.LoadFromFile(uPath+@"\komar");
+        // The bundle file must sit beside the plugin DLL.
+        bundle = AssetBundle.LoadFromFile(Path.Combine(uPath, "komar"));
         // On a failed load the method returns before patching, so no patch ever reads the
         // still-null clip arrays.
         if (bundle != null)

@@ -1,0 +1,4 @@
+// Stand-in for the Unity engine's Unity namespace.
+namespace Unity;
+
+public class EngineStandIn { }
