@@ -63,9 +63,7 @@ public class Component : Object
     public T[] GetComponentsInChildren<T>() => gameObject.InChildren<T>().ToArray();
 }
 
-public class Behaviour : Component { }
-
-public class MonoBehaviour : Behaviour { }
+public class MonoBehaviour : Component { }
 
 public class Transform : Component
 {
@@ -83,6 +81,13 @@ public record struct Vector3(float x, float y, float z);
 public record struct Quaternion(float x, float y, float z, float w)
 {
     public static Quaternion identity => new(0f, 0f, 0f, 1f);
+
+    // Turns by z, then x, then y degrees.
+    public static Quaternion Euler(float x, float y, float z)
+    {
+        var q = System.Numerics.Quaternion.CreateFromYawPitchRoll(float.DegreesToRadians(y), float.DegreesToRadians(x), float.DegreesToRadians(z));
+        return new(q.X, q.Y, q.Z, q.W);
+    }
 }
 
 public class Renderer : Component
@@ -94,7 +99,7 @@ public class MeshRenderer : Renderer { }
 
 public class AudioClip : Object { }
 
-public class AudioSource : Behaviour
+public class AudioSource : Component
 {
     public AudioClip clip { get; set; }
     public float pitch { get; set; } = 1f;

@@ -53,7 +53,7 @@ public class PluginTests
     {
         var (dead, live) = (Spawn(), Spawn());
         dead.KillEnemy();
-        Assert.Equal(new Quaternion(180f, 0f, 180f, 0f), dead.transform.localRotation);
+        Assert.Equal(Quaternion.Euler(180f, 0f, 180f), dead.transform.localRotation);
         Assert.Equal(new Vector3(0f, -1f, 0f), Model(dead).localPosition);
         Assert.Equal(Quaternion.identity, live.transform.localRotation);
         Assert.Equal(default, Model(live).localPosition);

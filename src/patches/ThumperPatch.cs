@@ -45,7 +45,7 @@ namespace IxveVik.patches
             {
                 if (crawlers[i].isEnemyDead)
                 {
-                    crawlers[i].transform.localRotation = new Quaternion(180f, 0f, 180f, 0f);
+                    crawlers[i].transform.localRotation = Quaternion.Euler(180f, 0f, 180f);
                     var comps = crawlers[i].GetComponentsInChildren<Component>();
                     for (int j = 0; j < comps.Length; j++)
                     {
