@@ -1,10 +1,8 @@
-using System.Runtime.CompilerServices;
 using System.IO;
 using BepInEx;
 using HarmonyLib;
 using IxveVik.patches;
 using UnityEngine;
-using Unity;
 
 namespace IxveVik;
 

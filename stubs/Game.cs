@@ -1,11 +1,6 @@
 // Stand-ins for the game's classes that the patches name.
 using UnityEngine;
 
-namespace GameNetcodeStuff
-{
-    public class NetcodeStandIn { }
-}
-
 public class CrawlerAI : MonoBehaviour
 {
     public AudioClip shortRoar;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using IxveVik;
 using HarmonyLib;
 
 namespace IxveVik.patches;

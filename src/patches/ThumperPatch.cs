@@ -1,7 +1,5 @@
 using UnityEngine;
-using GameNetcodeStuff;
 using HarmonyLib;
-using IxveVik;
 
 namespace IxveVik.patches
 {
